@@ -1,0 +1,9 @@
+namespace Caltavan.Comun
+{
+    public enum Modo
+    {
+        Nuevo,
+        Editar,
+        Trabajo
+    }
+}
