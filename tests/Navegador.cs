@@ -13,7 +13,7 @@ namespace Intranet.Tests
     /// <summary>
     /// Recorre el sitio como un navegador: guarda la cookie de sesion y, al enviar un formulario
     /// Web Forms, manda los campos de la pagina (ViewState y EventValidation incluidos) con los
-    /// valores dados encima. Los controles se nombran por su ID, el final de su nombre en la pagina.
+    /// valores dados encima. Los controles se nombran por su ID.
     /// </summary>
     public class Navegador
     {
@@ -70,15 +70,16 @@ namespace Intranet.Tests
             return Campos().GetValueOrDefault(Nombre(id));
         }
 
-        /// <summary>La etiqueta del control cuyo nombre es el ID dado o termina en "$" y ese ID.</summary>
         public string Etiqueta(string id)
         {
-            return Regex.Match(Html, "<\\w+\\b[^>]*name=\"([^\"]*\\$)?" + Regex.Escape(id) + "\"[^>]*>").Value;
+            return Regex.Match(Html, "<\\w+\\b[^>]*name=\"" + Regex.Escape(Nombre(id)) + "\"[^>]*>").Value;
         }
 
+        /// <summary>El nombre del control en la pagina: su ID, o lo que termina en "$" y su ID.</summary>
         private string Nombre(string id)
         {
-            return Atributo(Etiqueta(id), "name") ?? id;
+            Match m = Regex.Match(Html, "[\\w$]*\\$" + Regex.Escape(id) + "(?![\\w$])");
+            return m.Success ? m.Value : id;
         }
 
         private static string Atributo(string etiqueta, string atributo)
