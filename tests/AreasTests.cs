@@ -23,7 +23,7 @@ namespace Intranet.Tests
             Assert.True(navegador.Alerta("Los datos se registraron correctamente"));
             Assert.Equal("Gerencia General", navegador.Filas()[navegador.Fila("Contabilidad")][4]);
 
-            navegador.Evento("gvw_Datos", "Select$" + navegador.Fila("Contabilidad"));
+            navegador.Clic(navegador.Fila("Contabilidad"), "Seleccionar");
             Assert.Equal("Contabilidad", navegador.Valor("txt_Descripcion"));
             Assert.Equal("1", navegador.Valor("ddl_Modulos"));
             Assert.NotEqual("", navegador.Etiqueta("btn_Eliminar"));
@@ -31,10 +31,10 @@ namespace Intranet.Tests
             Assert.True(navegador.Alerta("Los datos se actualizaron correctamente"));
             Assert.Equal("Gerencia de Operaciones", navegador.Filas()[navegador.Fila("Contabilidad General")][4]);
 
-            navegador.Evento("gvw_Datos", "Select$" + navegador.Fila("Contabilidad General"));
+            navegador.Clic(navegador.Fila("Contabilidad General"), "Seleccionar");
             navegador.Pulsar("btn_cancelar");
             Assert.Equal(-1, navegador.Fila("Contabilidad"));
-            navegador.Evento("gvw_Datos", "Select$" + navegador.Fila("Contabilidad General"));
+            navegador.Clic(navegador.Fila("Contabilidad General"), "Seleccionar");
             navegador.Pulsar("btn_Eliminar");
             Assert.True(navegador.Alerta("Los datos se eliminaron correctamente"));
             Assert.Equal(-1, navegador.Fila("Contabilidad General"));

@@ -52,11 +52,22 @@ namespace Intranet.Tests
         /// <summary>Las filas de datos de gvw_Datos, cada una con el texto de sus celdas.</summary>
         public List<List<string>> Filas()
         {
+            return FilasHtml().Select(fila => Regex.Matches(fila, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
+                .Select(celda => WebUtility.HtmlDecode(Regex.Replace(celda.Groups[1].Value, "<[^>]*>", "")).Trim()).ToList()).ToList();
+        }
+
+        /// <summary>Sigue el enlace de postback con el texto dado en la fila de datos indicada.</summary>
+        public Navegador Clic(int fila, string enlace, params (string id, string valor)[] valores)
+        {
+            Match m = Regex.Match(FilasHtml()[fila], "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\">" + enlace + "<");
+            return Enviar(valores, m.Groups[1].Value, m.Groups[2].Value);
+        }
+
+        private List<string> FilasHtml()
+        {
             string tabla = Regex.Match(Html, "<table[^>]*gvw_Datos\".*?</table>", RegexOptions.Singleline).Value;
-            return Regex.Matches(tabla, "<tr>(.*?)</tr>", RegexOptions.Singleline)
-                .Select(fila => Regex.Matches(fila.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
-                    .Select(celda => WebUtility.HtmlDecode(Regex.Replace(celda.Groups[1].Value, "<[^>]*>", "")).Trim()).ToList())
-                .Where(celdas => celdas.Count > 0).ToList();
+            return Regex.Matches(tabla, "<tr>(.*?)</tr>", RegexOptions.Singleline).Select(fila => fila.Groups[1].Value)
+                .Where(fila => fila.Contains("<td")).ToList();
         }
 
         /// <summary>El indice de la primera fila de datos que tiene una celda con el texto dado.</summary>
