@@ -4,15 +4,10 @@ namespace Intranet.Tests
 {
     public class AreasTests
     {
-        private static Navegador AbrirAreas()
-        {
-            return Navegador.Ingresar("admin", "admin").Abrir("Maestros/Areas_Form.aspx");
-        }
-
         [Fact]
         public void NuevaAreaSeEditaYSeElimina()
         {
-            Navegador navegador = AbrirAreas();
+            Navegador navegador = Navegador.Admin("Maestros/Areas_Form.aspx");
             Assert.Contains("Parametros > Areas", navegador.Html);
             Assert.Contains("Gerencia de Operaciones", navegador.Filas()[0]);
 
@@ -43,17 +38,17 @@ namespace Intranet.Tests
         [Fact]
         public void GerenciaSinElegirNoGuarda()
         {
-            Navegador navegador = AbrirAreas().Pulsar("btn_Nuevo");
+            Navegador navegador = Navegador.Admin("Maestros/Areas_Form.aspx").Pulsar("btn_Nuevo");
             navegador.Pulsar("btn_Aceptar", ("txt_Descripcion", "Sin Gerencia"), ("ddl_Modulos", ""));
 
             Assert.True(navegador.Alerta("Ocurrió un error, vuelva a intentarlo"));
-            Assert.Equal(-1, AbrirAreas().Fila("Sin Gerencia"));
+            Assert.Equal(-1, Navegador.Admin("Maestros/Areas_Form.aspx").Fila("Sin Gerencia"));
         }
 
         [Fact]
         public void EliminarMarcadosRespetaArchivosYUsuarios()
         {
-            Navegador navegador = AbrirAreas().Pulsar("btn_Nuevo");
+            Navegador navegador = Navegador.Admin("Maestros/Areas_Form.aspx").Pulsar("btn_Nuevo");
             navegador.Pulsar("btn_Aceptar", ("txt_Descripcion", "Temporal"), ("ddl_Modulos", "1"));
             int temporal = navegador.Fila("Temporal");
 
@@ -64,7 +59,7 @@ namespace Intranet.Tests
 
             navegador.Pulsar("btn_Delete", ("gvw_Datos$ctl03$chkEliminar", "on"));
             Assert.True(navegador.Alerta("Este registro tiene asociado indices, eliminelos y vuelva a intentarlo"));
-            Assert.Equal(1, AbrirAreas().Fila("Sistemas"));
+            Assert.Equal(1, Navegador.Admin("Maestros/Areas_Form.aspx").Fila("Sistemas"));
         }
     }
 }

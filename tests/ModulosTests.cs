@@ -5,30 +5,16 @@ namespace Intranet.Tests
 {
     public class ModulosTests
     {
-        private static Navegador Abrir(string pagina)
-        {
-            return Navegador.Ingresar("admin", "admin").Abrir(pagina);
-        }
-
         private static void Renombrar(Navegador navegador, string texto, string nuevo)
         {
             int fila = navegador.Fila(texto);
             navegador.Clic(fila, "Editar").Clic(fila, "Grabar", ("TextBox1", nuevo));
         }
 
-        /// <summary>Pide eliminar la fila y, como confirmDelete tras el confirm, envia su id con btnEliminar.</summary>
-        private static void Eliminar(Navegador navegador, string texto)
-        {
-            string id = navegador.Filas()[navegador.Fila(texto)][0];
-            navegador.Clic(navegador.Fila(texto), "Eliminar");
-            Assert.Contains("confirmDelete('" + id + "');", navegador.Html);
-            navegador.Pulsar("btnEliminar", ("hdnId", id));
-        }
-
         [Fact]
         public void ModuloSeAgregaEditaYElimina()
         {
-            Navegador navegador = Abrir("RegistraModulos.aspx");
+            Navegador navegador = Navegador.Admin("RegistraModulos.aspx");
             Assert.NotEqual(-1, navegador.Fila("RegistraPerfiles.aspx"));
 
             navegador.Pulsar("Button1", ("txtArea", "Reportes"));
@@ -36,7 +22,7 @@ namespace Intranet.Tests
             Assert.Equal("", navegador.Valor("txtArea"));
             Renombrar(navegador, "Reportes", "Reportes Mensuales");
             Assert.True(navegador.Alerta("Los datos se actualizaron correctamente"));
-            Eliminar(navegador, "Reportes Mensuales");
+            navegador.Eliminar("Reportes Mensuales");
             Assert.True(navegador.Alerta("Los datos se eliminaron correctamente"));
             Assert.Equal(-1, navegador.Fila("Reportes Mensuales"));
         }
@@ -44,7 +30,7 @@ namespace Intranet.Tests
         [Fact]
         public void PerfilSeAgregaEditaEnlazaYElimina()
         {
-            Navegador navegador = Abrir("RegistraPerfiles.aspx");
+            Navegador navegador = Navegador.Admin("RegistraPerfiles.aspx");
             navegador.Pulsar("Button1", ("txtPerfil", "Consultas"));
             Assert.True(navegador.Alerta("Los datos se registraron correctamente"));
             Renombrar(navegador, "Consultas", "Consultas Externas");
@@ -52,7 +38,7 @@ namespace Intranet.Tests
             string id = navegador.Filas()[navegador.Fila("Consultas Externas")][0];
             Assert.Contains("href=\"RegistraModulosRoles.aspx?IdRol=" + id + "&amp;Rol=Consultas+Externas\"", navegador.Html);
 
-            Eliminar(navegador, "Consultas Externas");
+            navegador.Eliminar("Consultas Externas");
             Assert.True(navegador.Alerta("Los datos se eliminaron correctamente"));
             Assert.Equal(-1, navegador.Fila("Consultas Externas"));
         }
@@ -60,7 +46,7 @@ namespace Intranet.Tests
         [Fact]
         public void ModuloDelPerfilSeAsignaEditaYQuita()
         {
-            Navegador navegador = Abrir("RegistraPerfiles.aspx").Pulsar("Button1", ("txtPerfil", "Auditoria"));
+            Navegador navegador = Navegador.Admin("RegistraPerfiles.aspx").Pulsar("Button1", ("txtPerfil", "Auditoria"));
             navegador.Abrir("RegistraModulosRoles.aspx?IdRol=" + navegador.Filas()[navegador.Fila("Auditoria")][0] + "&Rol=Auditoria");
             Assert.Contains("Mantenimiento de Modulos Asociados al Perfil: Auditoria</span>", navegador.Html);
             Assert.Empty(navegador.Filas());
@@ -72,7 +58,7 @@ namespace Intranet.Tests
             Renombrar(navegador, "Auditoria", "Auditoria Interna");
             Assert.True(navegador.Alerta("Los datos se actualizaron correctamente"));
             Assert.Equal("Auditoria Interna", navegador.Filas()[0][2]);
-            Eliminar(navegador, "RegistraModulos.aspx");
+            navegador.Eliminar("RegistraModulos.aspx");
             Assert.True(navegador.Alerta("Los datos se eliminaron correctamente"));
             Assert.Empty(navegador.Filas());
             Assert.NotEqual(-1, navegador.Abrir("RegistraPerfiles.aspx").Fila("Auditoria Interna"));
@@ -81,7 +67,7 @@ namespace Intranet.Tests
         [Fact]
         public void DuplicadosSeRechazan()
         {
-            Navegador navegador = Abrir("RegistraModulos.aspx").Pulsar("Button1", ("txtArea", "  registraPERFILES.aspx "));
+            Navegador navegador = Navegador.Admin("RegistraModulos.aspx").Pulsar("Button1", ("txtArea", "  registraPERFILES.aspx "));
             Assert.True(navegador.Alerta("Ya existe un módulo con esa descripción"));
             Assert.Equal(6, navegador.Filas().Count);
 
@@ -93,7 +79,7 @@ namespace Intranet.Tests
         [Fact]
         public void CamposEnBlancoSeRechazan()
         {
-            Navegador navegador = Abrir("RegistraModulos.aspx");
+            Navegador navegador = Navegador.Admin("RegistraModulos.aspx");
             Renombrar(navegador, "Areas_Form.aspx", "  ");
             Assert.True(navegador.Alerta("No puede registrar campos en blanco"));
 
@@ -107,12 +93,12 @@ namespace Intranet.Tests
         [Fact]
         public void EliminarLoQueEstaEnUsoSeRechaza()
         {
-            Navegador navegador = Abrir("RegistraModulos.aspx");
-            Eliminar(navegador, "Areas_Form.aspx");
+            Navegador navegador = Navegador.Admin("RegistraModulos.aspx");
+            navegador.Eliminar("Areas_Form.aspx");
             Assert.True(navegador.Alerta("Este módulo se encuentra asignado a un perfil, revise"));
 
             navegador.Abrir("RegistraPerfiles.aspx");
-            Eliminar(navegador, "Administrador");
+            navegador.Eliminar("Administrador");
             Assert.True(navegador.Alerta("Ocurrió un error, vuelva a intentarlo"));
             Assert.NotEqual(-1, navegador.Fila("Administrador"));
             Assert.NotEqual(-1, navegador.Abrir("RegistraModulos.aspx").Fila("Areas_Form.aspx"));

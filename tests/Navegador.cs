@@ -29,6 +29,11 @@ namespace Intranet.Tests
             return navegador.Pulsar("btnIngresar", ("txtUsuario", usuario), ("txtPassword", password));
         }
 
+        public static Navegador Admin(string pagina)
+        {
+            return Ingresar("admin", "admin").Abrir(pagina);
+        }
+
         public Navegador Abrir(string url)
         {
             return Cargar(cliente.GetAsync(url).Result);
@@ -61,6 +66,15 @@ namespace Intranet.Tests
         {
             Match m = Regex.Match(FilasHtml()[fila], "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\">" + enlace + "<");
             return Enviar(valores, m.Groups[1].Value, m.Groups[2].Value);
+        }
+
+        /// <summary>Pide eliminar la fila y, como confirmDelete tras el confirm, envia su id con btnEliminar.</summary>
+        public Navegador Eliminar(string texto)
+        {
+            string id = Filas()[Fila(texto)][0];
+            Clic(Fila(texto), "Eliminar");
+            Assert.Contains("confirmDelete('" + id + "');", Html);
+            return Pulsar("btnEliminar", ("hdnId", id));
         }
 
         private List<string> FilasHtml()
