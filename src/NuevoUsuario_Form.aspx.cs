@@ -162,7 +162,7 @@ public partial class NuevoUsuario_Form : System.Web.UI.Page
 
          }
         //Directorio Activo
-        objDUsuario = listaUsuarios.Find(obj => obj.UsuarioDirectorioActivo.Trim().ToLower().Equals(txtActiveDirectory.Text.Trim().ToLower()));
+        objDUsuario = txtActiveDirectory.Text.Trim().Equals(string.Empty) ? null : listaUsuarios.Find(obj => (obj.UsuarioDirectorioActivo ?? string.Empty).Trim().ToLower().Equals(txtActiveDirectory.Text.Trim().ToLower()));
         if (objDUsuario != null)
         {
             if (this.Page.Request["IdUsuario"] != null)
@@ -207,7 +207,7 @@ public partial class NuevoUsuario_Form : System.Web.UI.Page
         txtNombreCompleto.Text = string.Empty; txtNombreCompleto.UpdateAfterCallBack = true;
         txtPassword.Text = string.Empty; txtPassword.UpdateAfterCallBack = true;
         txtUsuario.Text = string.Empty; txtUsuario.UpdateAfterCallBack = true;
-        rbtlActivo.Items[0].Selected = true; rbtlActivo.UpdateAfterCallBack = true;
+        rbtlActivo.SelectedIndex = 0; rbtlActivo.UpdateAfterCallBack = true;
         ddlArea.SelectedIndex = -1; ddlArea.UpdateAfterCallBack = true;
         ddlRol.SelectedIndex = -1; ddlRol.UpdateAfterCallBack = true;
     }

@@ -68,9 +68,9 @@ public partial class RegistraModulos_Form : System.Web.UI.Page
         {
 
             List<Modulos> objArea = objModulosBL.ListarModulos();
-            // Duplicate check ignores case and trims the input, but the stored descriptions are
-            // not trimmed; "Ventas " and "ventas" collide, while " ventas" stored does not.
-            Modulos objEnt = objArea.Find(obj => obj.Descripcion.ToLower().Equals(txtArea.Text.Trim().ToLower()));
+            // Duplicate check ignores case and surrounding spaces, both in the input and in the
+            // stored descriptions.
+            Modulos objEnt = objArea.Find(obj => obj.Descripcion.Trim().ToLower().Equals(txtArea.Text.Trim().ToLower()));
             if (objEnt != null)
             {
                 Mensaje.MessageBox("Ya existe un módulo con esa descripción", this);

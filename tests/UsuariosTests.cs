@@ -80,6 +80,8 @@ namespace Intranet.Tests
             Assert.True(Grabar(navegador, "otro", ("txtMail", " ADMIN@intranet.local")).Alerta("Ya existe un usuario registrado con ese e-mail"));
             Assert.True(Grabar(navegador, "otro", ("txtUsuario", "Admin ")).Alerta("Este usuario ya se encuentra registrado"));
             Assert.True(Grabar(navegador, "otro", ("txtActiveDirectory", "archivo")).Alerta("Ya existe un usuario registrado con ese dato en el directorio activo"));
+            Assert.True(Grabar(navegador, "sinad1", ("txtActiveDirectory", "")).Alerta("Los datos se registraron correctamente"));
+            Assert.True(Grabar(navegador, "sinad2", ("txtActiveDirectory", "")).Alerta("Los datos se registraron correctamente"));
             Assert.Equal(-1, navegador.Abrir("RegistraUsuarios.aspx").Fila("Nombre otro"));
         }
     }
