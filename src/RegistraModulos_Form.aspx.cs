@@ -11,9 +11,6 @@ using Anthem;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 
-using Caltavan.Comun.BL;
-using Caltavan.Comun.BE;
-
 public partial class RegistraModulos_Form : System.Web.UI.Page
 {
     private ModulosBL objModulosBL;

@@ -11,8 +11,6 @@ using Caltavan.Comun.BL;
 using Anthem;
 using System.Data.SqlClient;
 
-using Caltavan.Comun.BL;
-using Caltavan.Comun.BE;
 using Caltavan.Comun;
 using Caltavan.SGCPD.BL;
 
