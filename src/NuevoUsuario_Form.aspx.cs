@@ -59,8 +59,7 @@ public partial class NuevoUsuario_Form : System.Web.UI.Page
             }
             rbtlActivo.UpdateAfterCallBack = true;
 
-            int docid = obj.IdArchivo;
-            if (!docid.Equals(0))
+            if (!obj.IdArchivo.Equals(0))
             {   ddlArchivo.Enabled = true; rfvArchivo.Enabled = true; ddlArchivo.UpdateAfterCallBack = true; rfvArchivo.UpdateAfterCallBack = true;
                 if (ddlArchivo.Items.FindByValue(obj.IdArchivo.ToString()) != null) ddlArchivo.Items.FindByValue(obj.IdArchivo.ToString()).Selected = true;
             }
@@ -98,7 +97,7 @@ public partial class NuevoUsuario_Form : System.Web.UI.Page
     private Usuarios LeerEntidad()
     {
         Usuarios objUsuario = new Usuarios();
-        objUsuario.Activo = (rbtlActivo.Items[0].Selected) ? true : false;
+        objUsuario.Activo = rbtlActivo.Items[0].Selected;
         objUsuario.UsuarioDirectorioActivo = txtActiveDirectory.Text;
         objUsuario.Email = txtMail.Text;
         objUsuario.Externo = true;

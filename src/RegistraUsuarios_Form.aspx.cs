@@ -49,8 +49,7 @@ public partial class RegistraUsuarios_Form : System.Web.UI.Page
 
     private void CargarData()
     {   
-        List<Usuarios> listaUsuarios = new List<Usuarios>();
-        listaUsuarios = objUsuariosBL.ListarTodosUsuarios();
+        List<Usuarios> listaUsuarios = objUsuariosBL.ListarTodosUsuarios();
 
         listaUsuarios = listaUsuarios.FindAll(obj => obj.IdRol.Equals(Convert.ToInt32(ddlRoles.SelectedValue)) || ddlRoles.SelectedValue.Equals("0"));
         listaUsuarios = listaUsuarios.FindAll(obj => obj.IdArea.Equals(Convert.ToInt32(ddlAreas.SelectedValue)) || ddlAreas.SelectedValue.Equals("0"));

@@ -256,8 +256,7 @@ public partial class Maestros_Areas_Form : System.Web.UI.Page
     }
     protected void btn_Delete_Click(object sender, EventArgs e)
     {
-        int i = 0;
-        for (i = 0; i < gvw_Datos.Rows.Count; i++)
+        for (int i = 0; i < gvw_Datos.Rows.Count; i++)
         {
 
             // Controls[1] assumes the template in column 5 has a literal before the CheckBox, as
