@@ -74,9 +74,9 @@ public partial class RegistraModulosRoles_Form : System.Web.UI.Page
     {
         // Duplicates are found by comparing module names, ignoring case, within this role's
         // assignments.
-        List<ModulosRoles> objArea = objModulosRolesBL.ListarModulosRoles().FindAll(obj => obj.IdRol.Equals(Convert.ToInt32(Page.Request.QueryString["IdRol"].ToString())));
+        List<ModulosRoles> listaModulosRoles = objModulosRolesBL.ListarModulosRoles().FindAll(obj => obj.IdRol.Equals(Convert.ToInt32(Page.Request.QueryString["IdRol"].ToString())));
         // A row whose Modulo is null throws NullReferenceException here, outside the try.
-        ModulosRoles objEnt = objArea.Find(obj => obj.Modulo.ToLower().Equals(ddlModulo.SelectedItem.Text.ToLower()));
+        ModulosRoles objEnt = listaModulosRoles.Find(obj => obj.Modulo.ToLower().Equals(ddlModulo.SelectedItem.Text.ToLower()));
         if (objEnt != null)
         {
             Mensaje.MessageBox("Ya tiene asignado ese rol", this);
@@ -118,14 +118,14 @@ public partial class RegistraModulosRoles_Form : System.Web.UI.Page
     protected void gvw_Datos_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
 
-        ModulosRoles objScan = new ModulosRoles();
-        objScan.Id = Convert.ToInt32(gvw_Datos.Rows[e.RowIndex].Cells[0].Text);
+        ModulosRoles objModulosRoles = new ModulosRoles();
+        objModulosRoles.Id = Convert.ToInt32(gvw_Datos.Rows[e.RowIndex].Cells[0].Text);
         // Only Id and Rol are filled in; IdRol and IdModulo are left at their defaults.
-        objScan.Rol = (gvw_Datos.Rows[e.RowIndex].FindControl("TextBox1") as System.Web.UI.WebControls.TextBox).Text;
+        objModulosRoles.Rol = (gvw_Datos.Rows[e.RowIndex].FindControl("TextBox1") as System.Web.UI.WebControls.TextBox).Text;
         
         try
         {
-            objModulosRolesBL.ActualizarModulosRoles(objScan);
+            objModulosRolesBL.ActualizarModulosRoles(objModulosRoles);
             Mensaje.MessageBox(Constantes.TraerMensajeActualizacion(), this);
         }
         catch (Exception)

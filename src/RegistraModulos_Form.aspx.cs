@@ -64,10 +64,10 @@ public partial class RegistraModulos_Form : System.Web.UI.Page
         try
         {
 
-            List<Modulos> objArea = objModulosBL.ListarModulos();
+            List<Modulos> listaModulos = objModulosBL.ListarModulos();
             // Duplicate check ignores case and surrounding spaces, both in the input and in the
             // stored descriptions.
-            Modulos objEnt = objArea.Find(obj => obj.Descripcion.Trim().ToLower().Equals(txtArea.Text.Trim().ToLower()));
+            Modulos objEnt = listaModulos.Find(obj => obj.Descripcion.Trim().ToLower().Equals(txtArea.Text.Trim().ToLower()));
             if (objEnt != null)
             {
                 Mensaje.MessageBox("Ya existe un módulo con esa descripción", this);
@@ -109,19 +109,19 @@ public partial class RegistraModulos_Form : System.Web.UI.Page
     protected void gvw_Datos_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
 
-        Modulos objScan = new Modulos();
-        objScan.Id = Convert.ToInt32(gvw_Datos.Rows[e.RowIndex].Cells[0].Text);
-        objScan.Descripcion = (gvw_Datos.Rows[e.RowIndex].FindControl("TextBox1") as System.Web.UI.WebControls.TextBox).Text;
+        Modulos objModulos = new Modulos();
+        objModulos.Id = Convert.ToInt32(gvw_Datos.Rows[e.RowIndex].Cells[0].Text);
+        objModulos.Descripcion = (gvw_Datos.Rows[e.RowIndex].FindControl("TextBox1") as System.Web.UI.WebControls.TextBox).Text;
         // Only whitespace or an empty value is rejected; the duplicate check used on insert is not
         // applied here.
-        if (objScan.Descripcion.Trim().Equals(string.Empty))
+        if (objModulos.Descripcion.Trim().Equals(string.Empty))
         {
             Mensaje.MessageBox("No puede registrar campos en blanco", this);
             return;
         }
         try
         {
-            objModulosBL.ActualizarModulos(objScan);
+            objModulosBL.ActualizarModulos(objModulos);
             Mensaje.MessageBox(Constantes.TraerMensajeActualizacion(), this);
         }
         catch (Exception)
